@@ -7,6 +7,11 @@ namespace Roboreader
 {
     public sealed partial class Help : Window
     {
+        public Help()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Any mouse button released over the rectangle closes the window.
         /// </summary>

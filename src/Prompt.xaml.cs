@@ -10,6 +10,11 @@ namespace Roboreader
 {
     public sealed partial class Prompt : Window
     {
+        public Prompt()
+        {
+            InitializeComponent();
+        }
+
         private void CloseButton_MouseUp(object obj, MouseButtonEventArgs e)
         {
             Close();

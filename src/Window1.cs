@@ -44,10 +44,11 @@ namespace Roboreader
                         // read stays marked.
                         if (Entries[i].bDone) continue;
                         Entries[i].bDone = true;
-                        // The patterns match anywhere in sPath, not only at the end, so any path
-                        // containing "rar", "zip", "7z" or "tar" is read here, including a folder
-                        // name with those letters.
-                        if (System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cbr|rar).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase) || System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cbz|zip).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase) || System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cb7|7z).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase) || System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cbt|tar).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                        // Only pictures carry keyword metadata, so archives are passed over. The
+                        // patterns match anywhere in sPath, not only at the end, so any path
+                        // containing "rar", "zip", "7z" or "tar" is passed over, including a
+                        // folder name with those letters.
+                        if (!(System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cbr|rar).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase) || System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cbz|zip).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase) || System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cb7|7z).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase) || System.Text.RegularExpressions.Regex.IsMatch(Entries[i].sPath, ".*(cbt|tar).*", System.Text.RegularExpressions.RegexOptions.IgnoreCase)))
                         {
                             if (Entries[i].alKeywords != null && Entries[i].alKeywords.Count > 0) Entries[i].alKeywords.Clear();
                             try
@@ -286,15 +287,15 @@ namespace Roboreader
                     {
                         if (line != null)
                         {
-                            // A saved bookmark is three '?'-separated fields: name, page number
-                            // and a boolean. A line that fails to parse is skipped, and the other
-                            // bookmarks still load.
-                            string[] sTemp = line.Split('?').ToArray();
+                            // A saved bookmark is three fields split by the separator that
+                            // SaveBookmarks writes: file name, entry index and page. A line that
+                            // fails to parse is skipped, and the other bookmarks still load.
+                            string[] sTemp = line.Split(new string[] { ResourceStrings.Get(1216874904) }, StringSplitOptions.None).ToArray();
                             try
                             {
                                 Bookmark bm = new Bookmark(sTemp[0],
                                               Convert.ToInt32(sTemp[1]),
-                                              Convert.ToBoolean(sTemp[2]));
+                                              Convert.ToInt32(sTemp[2]));
                                 bookmarksMenu.Items.Add(CreateBookmarkMenuItem(bm));
                                 bookmarks.Add(bm);
                             }
