@@ -245,7 +245,10 @@ namespace Roboreader
         /// <summary>A click on a popup's background closes the popup, unless it dragged popup4.</summary>
         private void OnPopupBackgroundMouseButton(object sender, MouseButtonEventArgs e)
         {
-            if (e.ButtonState != MouseButtonState.Released || popupMoved) return;
+            if (e.ButtonState != MouseButtonState.Released) return;
+            bool bMoved = popupMoved;
+            popupMoved = false;
+            if (bMoved) return;
             DependencyObject parent = (DependencyObject)sender;
             while (parent != null && !(parent is Popup)) parent = LogicalTreeHelper.GetParent(parent);
             if (parent != null) ((Popup)parent).IsOpen = false;
@@ -271,7 +274,6 @@ namespace Roboreader
         private void OnPopup4MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             popup4.Child.ReleaseMouseCapture();
-            popupMoved = false;
         }
 
         private void OnInputTextBoxKeyUp(object sender, KeyEventArgs e)
@@ -354,7 +356,6 @@ namespace Roboreader
             OnUsageTimerTick(sender, e);
             stopWorkers = true;
             if (scanThread != null && !scanThread.Join(3000)) scanThread.Abort();
-            SaveBookmarks();
             SaveLibrary();
         }
     }
