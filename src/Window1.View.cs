@@ -384,12 +384,15 @@ namespace Roboreader
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
         {
+            // Keys typed into the popups' text boxes reach the window too; they are not page turns.
+            if (e.OriginalSource is System.Windows.Controls.TextBox) return;
             if (e.Key == Key.Right || e.Key == Key.Down || e.Key == Key.PageDown) TurnPage(1);
             else if (e.Key == Key.Left || e.Key == Key.Up || e.Key == Key.PageUp) TurnPage(-1);
         }
 
         private void Window_KeyUp(object sender, KeyEventArgs e)
         {
+            if (e.OriginalSource is System.Windows.Controls.TextBox) return;
             if (e.Key == Key.Space) TurnPage(1);
             else if (e.Key == Key.Home) GoToPage(1);
             else if (e.Key == Key.End && Entries.Count > 0) GoToPage(Entries[currentEntryIndex].iPageCount);
