@@ -258,7 +258,7 @@ namespace Roboreader
         {
             popupDragStart = e.GetPosition(this);
             popupMoved = false;
-            popup4.Child.CaptureMouse();
+            Mouse.Capture(popup4.Child, CaptureMode.SubTree);
         }
 
         private void OnPopup4MouseMove(object sender, MouseEventArgs e)
