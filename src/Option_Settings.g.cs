@@ -70,6 +70,7 @@ namespace Roboreader {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             byte[] str = System.Text.Encoding.ASCII.GetBytes(text);
             str = md5.ComputeHash(str);
+            md5.Dispose();
             string hex = string.Empty;
             int j = 0;
             for (; (j < str.Length); j = (j + 1)) {
@@ -232,7 +233,9 @@ namespace Roboreader {
         }
 
         private void DragWindow_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs args) {
-            this.DragMove();
+            if ((args.LeftButton == System.Windows.Input.MouseButtonState.Pressed)) {
+                this.DragMove();
+            }
         }
 
         private void TabItem_Highlight(object sender, System.Windows.RoutedEventArgs args) {

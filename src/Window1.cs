@@ -312,91 +312,96 @@ namespace Roboreader
 
         private void LoadImageFile(string sPath, ref Stream stream)
         {
-            // A timeout of -1 waits without limit for the writer lock; each return below must
-            // release it.
+            // A timeout of -1 waits without limit for the writer lock; the finally block releases
+            // it on every return and on an exception.
             fileLock.AcquireWriterLock(-1);
-            byte[] data = System.IO.File.ReadAllBytes(sPath);
-            if (stream != null)
-            {
-                stream.Dispose();
-            }
-            stream = new MemoryStream();
-            stream.Write(data, 0, data.Length);
-            stream.Position = 0;
-            System.Drawing.Image image = null;
             try
             {
-                image = System.Drawing.Image.FromStream(stream, false, false);
-            }
-            catch (Exception)
-            {
-                // A file System.Drawing cannot read is replaced by the placeholder picture, and
-                // its size is measured instead.
-                stream = GetPlaceholderStream();
-                image = System.Drawing.Image.FromStream(stream, false, false);
-            }
-            imageHeight = image.Height;
-            imageWidth = image.Width;
-            long length = stream.Length;
-            image.Dispose();
-            stream.Position = 0;
-            // A picture under 750 by 750 pixels and under 512000 bytes returns here without a new
-            // source or scale; it keeps the stream loaded but does not set displayImage.
-            if (imageHeight < 750 && imageWidth < 750 && length < 512000)
-            {
-                fileLock.ReleaseWriterLock();
-                return;
-            }
-            int iHeight = Convert.ToInt32(imageHeight);
-            scaledBitmap = new BitmapImage();
-            scaledBitmap.BeginInit();
-            // The ratio test uses imageHeight / imageWidth; only the longer side is capped at 400
-            // for decoding, so the other side follows the aspect ratio.
-            if (imageHeight / imageWidth > 1 && imageHeight > 400)
-            {
-                scaledBitmap.DecodePixelHeight = 400;
-            }
-            else if (imageWidth / imageHeight >= 1 && imageWidth > 400)
-            {
-                scaledBitmap.DecodePixelWidth = 400;
-            }
-            else
-            {
-                scaledBitmap.DecodePixelHeight = iHeight;
-            }
-            scaledBitmap.StreamSource = stream;
-            scaledBitmap.EndInit();
-            if (scaledBitmap != null && !scaledBitmap.IsFrozen) scaledBitmap.Freeze();
-            displayImage.Stretch = Stretch.Fill;
-            displayImage.Source = scaledBitmap;
-            // displayScale stays 1 unless the image is larger than the viewport or zoom is on, and
-            // full size keeps it at 1 anyway.
-            double dOverHeight = imageHeight - Convert.ToDouble(viewportGrid.ActualHeight);
-            double dOverWidth = imageWidth - Convert.ToDouble(viewportGrid.ActualWidth);
-            displayScale = 1;
-            if (dOverHeight > 0 || dOverWidth > 0 || isZoom)
-            {
-                if (!isFullSize)
+                byte[] data = System.IO.File.ReadAllBytes(sPath);
+                if (stream != null)
                 {
-                    if (isFitSet)
+                    stream.Dispose();
+                }
+                stream = new MemoryStream();
+                stream.Write(data, 0, data.Length);
+                stream.Position = 0;
+                System.Drawing.Image image = null;
+                try
+                {
+                    image = System.Drawing.Image.FromStream(stream, false, false);
+                }
+                catch (Exception)
+                {
+                    // A file System.Drawing cannot read is replaced by the placeholder picture, and
+                    // its size is measured instead.
+                    stream = GetPlaceholderStream();
+                    image = System.Drawing.Image.FromStream(stream, false, false);
+                }
+                imageHeight = image.Height;
+                imageWidth = image.Width;
+                long length = stream.Length;
+                image.Dispose();
+                stream.Position = 0;
+                // A picture under 750 by 750 pixels and under 512000 bytes returns here without a new
+                // source or scale; it keeps the stream loaded but does not set displayImage.
+                if (imageHeight < 750 && imageWidth < 750 && length < 512000)
+                {
+                    return;
+                }
+                int iHeight = Convert.ToInt32(imageHeight);
+                scaledBitmap = new BitmapImage();
+                scaledBitmap.BeginInit();
+                // The ratio test uses imageHeight / imageWidth; only the longer side is capped at 400
+                // for decoding, so the other side follows the aspect ratio.
+                if (imageHeight / imageWidth > 1 && imageHeight > 400)
+                {
+                    scaledBitmap.DecodePixelHeight = 400;
+                }
+                else if (imageWidth / imageHeight >= 1 && imageWidth > 400)
+                {
+                    scaledBitmap.DecodePixelWidth = 400;
+                }
+                else
+                {
+                    scaledBitmap.DecodePixelHeight = iHeight;
+                }
+                scaledBitmap.StreamSource = stream;
+                scaledBitmap.EndInit();
+                if (scaledBitmap != null && !scaledBitmap.IsFrozen) scaledBitmap.Freeze();
+                displayImage.Stretch = Stretch.Fill;
+                displayImage.Source = scaledBitmap;
+                // displayScale stays 1 unless the image is larger than the viewport or zoom is on, and
+                // full size keeps it at 1 anyway.
+                double dOverHeight = imageHeight - Convert.ToDouble(viewportGrid.ActualHeight);
+                double dOverWidth = imageWidth - Convert.ToDouble(viewportGrid.ActualWidth);
+                displayScale = 1;
+                if (dOverHeight > 0 || dOverWidth > 0 || isZoom)
+                {
+                    if (!isFullSize)
                     {
-                        // Fit takes the smaller of the two ratios so the whole image shows;
-                        // without fit the larger ratio fills the view and crops. For example, a
-                        // 1000×2000 image in an 800×600 view gives ratios 0.8 and 0.3; fit uses
-                        // 0.3, fill uses 0.8.
-                        if (viewportGrid.ActualWidth / imageWidth > viewportGrid.ActualHeight / imageHeight)
+                        if (isFitSet)
+                        {
+                            // Fit takes the smaller of the two ratios so the whole image shows;
+                            // without fit the larger ratio fills the view and crops. For example, a
+                            // 1000×2000 image in an 800×600 view gives ratios 0.8 and 0.3; fit uses
+                            // 0.3, fill uses 0.8.
+                            if (viewportGrid.ActualWidth / imageWidth > viewportGrid.ActualHeight / imageHeight)
+                                displayScale = viewportGrid.ActualHeight / imageHeight;
+                            else
+                                displayScale = viewportGrid.ActualWidth / imageWidth;
+                        }
+                        else if (viewportGrid.ActualWidth / imageWidth < viewportGrid.ActualHeight / imageHeight)
                             displayScale = viewportGrid.ActualHeight / imageHeight;
                         else
                             displayScale = viewportGrid.ActualWidth / imageWidth;
                     }
-                    else if (viewportGrid.ActualWidth / imageWidth < viewportGrid.ActualHeight / imageHeight)
-                        displayScale = viewportGrid.ActualHeight / imageHeight;
-                    else
-                        displayScale = viewportGrid.ActualWidth / imageWidth;
                 }
+                UpdateImageLayout();
             }
-            UpdateImageLayout();
-            fileLock.ReleaseWriterLock();
+            finally
+            {
+                fileLock.ReleaseWriterLock();
+            }
         }
 
         private Stream GetPlaceholderStream()
@@ -600,39 +605,45 @@ namespace Roboreader
             graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighSpeed;
             graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
             graphics.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
-            if (bLeftToRight)
+            try
             {
-                System.Drawing.Rectangle firstRect = new System.Drawing.Rectangle(0, 0, iFirstWidth, iFirstHeight);
-                System.Drawing.Image firstImage = System.Drawing.Image.FromStream(first);
-                graphics.DrawImage(firstImage, firstRect);
-                firstImage.Dispose();
-                System.Drawing.Rectangle secondRect = new System.Drawing.Rectangle(iFirstWidth, 0, iSecondWidth, iSecondHeight);
-                System.Drawing.Image secondImage = System.Drawing.Image.FromStream(second);
-                graphics.DrawImage(secondImage, secondRect);
-                secondImage.Dispose();
+                if (bLeftToRight)
+                {
+                    System.Drawing.Rectangle firstRect = new System.Drawing.Rectangle(0, 0, iFirstWidth, iFirstHeight);
+                    System.Drawing.Image firstImage = System.Drawing.Image.FromStream(first);
+                    graphics.DrawImage(firstImage, firstRect);
+                    firstImage.Dispose();
+                    System.Drawing.Rectangle secondRect = new System.Drawing.Rectangle(iFirstWidth, 0, iSecondWidth, iSecondHeight);
+                    System.Drawing.Image secondImage = System.Drawing.Image.FromStream(second);
+                    graphics.DrawImage(secondImage, secondRect);
+                    secondImage.Dispose();
+                }
+                else
+                {
+                    // In right-to-left order the first page is drawn at the right, offset by the width
+                    // of the second page.
+                    System.Drawing.Rectangle firstRect = new System.Drawing.Rectangle(iSecondWidth, 0, iFirstWidth, iFirstHeight);
+                    System.Drawing.Image firstImage = System.Drawing.Image.FromStream(first);
+                    graphics.DrawImage(firstImage, firstRect);
+                    firstImage.Dispose();
+                    System.Drawing.Rectangle secondRect = new System.Drawing.Rectangle(0, 0, iSecondWidth, iSecondHeight);
+                    System.Drawing.Image secondImage = System.Drawing.Image.FromStream(second);
+                    graphics.DrawImage(secondImage, secondRect);
+                    secondImage.Dispose();
+                }
+                // On success first is replaced by the joined picture, while second is left open for
+                // the caller.
+                if (first != null) first.Dispose();
+                first = new MemoryStream();
+                combined.Save(first, saveFormat);
+                isPlaceholder = false;
+                return true;
             }
-            else
+            finally
             {
-                // In right-to-left order the first page is drawn at the right, offset by the width
-                // of the second page.
-                System.Drawing.Rectangle firstRect = new System.Drawing.Rectangle(iSecondWidth, 0, iFirstWidth, iFirstHeight);
-                System.Drawing.Image firstImage = System.Drawing.Image.FromStream(first);
-                graphics.DrawImage(firstImage, firstRect);
-                firstImage.Dispose();
-                System.Drawing.Rectangle secondRect = new System.Drawing.Rectangle(0, 0, iSecondWidth, iSecondHeight);
-                System.Drawing.Image secondImage = System.Drawing.Image.FromStream(second);
-                graphics.DrawImage(secondImage, secondRect);
-                secondImage.Dispose();
+                combined.Dispose();
+                graphics.Dispose();
             }
-            // On success first is replaced by the joined picture, while second is left open for
-            // the caller.
-            if (first != null) first.Dispose();
-            first = new MemoryStream();
-            combined.Save(first, saveFormat);
-            isPlaceholder = false;
-            combined.Dispose();
-            graphics.Dispose();
-            return true;
         }
 
         private int OpenEntry(Book book, Book nextBook, int iStep, int iOffset, bool bDetailsOnly)

@@ -110,53 +110,59 @@ namespace Roboreader
                 // The writer lock is held from here until the new scan thread has started. Readers
                 // of the file state never see a half-replaced entry list or a stopped scanner.
                 this.fileLock.AcquireWriterLock(-1);
-                bool lockTaken = false;
                 try
                 {
-                    System.Collections.Generic.List<Book> entries = this.Entries;
-                    // The old list reference is kept in a separate local because Entries is
-                    // reassigned inside the block. Monitor.Exit must get the same object that
-                    // Monitor.Enter locked, not the new list.
-                    list = entries;
-                    // Entering the monitor with the lockTaken flag means the finally block
-                    // releases it only if it was really acquired.
-                    System.Threading.Monitor.Enter((object)entries, ref lockTaken);
-                    this.Entries = this.LoadEntries();
+                    bool lockTaken = false;
+                    try
+                    {
+                        System.Collections.Generic.List<Book> entries = this.Entries;
+                        // The old list reference is kept in a separate local because Entries is
+                        // reassigned inside the block. Monitor.Exit must get the same object that
+                        // Monitor.Enter locked, not the new list.
+                        list = entries;
+                        // Entering the monitor with the lockTaken flag means the finally block
+                        // releases it only if it was really acquired.
+                        System.Threading.Monitor.Enter((object)entries, ref lockTaken);
+                        this.Entries = this.LoadEntries();
+                    }
+                    finally
+                    {
+                        if (lockTaken)
+                            System.Threading.Monitor.Exit((object)list);
+                    }
+                    // Workers are told to stop before the joins, so they can leave their loops on
+                    // their own within the wait.
+                    this.stopWorkers = true;
+                    bool flag = true;
+                    // Each thread gets up to 3000 ms to finish. Abort is used only when that wait
+                    // times out. A null thread counts as already stopped.
+                    if (this.scanThread != null)
+                        flag = this.scanThread.Join(3000);
+                    if (!flag)
+                        this.scanThread.Abort();
+                    bool workerStopped = true;
+                    if (this.workerThread != null)
+                        workerStopped = this.workerThread.Join(3000);
+                    if (!workerStopped)
+                        this.workerThread.Abort();
+                    // The log stream and writer are closed and cleared before the new scan starts, so
+                    // the new scan begins with no open log handles.
+                    if (this.logStream != null)
+                        this.logStream.Close();
+                    if (this.logWriter != null)
+                        this.logWriter.Close();
+                    this.logStream = null;
+                    this.logWriter = null;
+                    // The stop flag is reset before the new thread starts. Otherwise the new scanner
+                    // would see it set and exit at once.
+                    this.stopWorkers = false;
+                    this.scanThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.ScanEntries));
+                    this.scanThread.Start();
                 }
                 finally
                 {
-                    if (lockTaken)
-                        System.Threading.Monitor.Exit((object)list);
+                    this.fileLock.ReleaseWriterLock();
                 }
-                // Workers are told to stop before the joins, so they can leave their loops on
-                // their own within the wait.
-                this.stopWorkers = true;
-                bool flag = true;
-                // Each thread gets up to 3000 ms to finish. Abort is used only when that wait
-                // times out. A null thread counts as already stopped.
-                if (this.scanThread != null)
-                    flag = this.scanThread.Join(3000);
-                if (!flag)
-                    this.scanThread.Abort();
-                bool workerStopped = true;
-                if (this.workerThread != null)
-                    workerStopped = this.workerThread.Join(3000);
-                if (!workerStopped)
-                    this.workerThread.Abort();
-                // The log stream and writer are closed and cleared before the new scan starts, so
-                // the new scan begins with no open log handles.
-                if (this.logStream != null)
-                    this.logStream.Close();
-                if (this.logWriter != null)
-                    this.logWriter.Close();
-                this.logStream = null;
-                this.logWriter = null;
-                // The stop flag is reset before the new thread starts. Otherwise the new scanner
-                // would see it set and exit at once.
-                this.stopWorkers = false;
-                this.scanThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.ScanEntries));
-                this.scanThread.Start();
-                this.fileLock.ReleaseWriterLock();
             }
         }
 
