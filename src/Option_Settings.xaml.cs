@@ -53,7 +53,7 @@ namespace Roboreader {
 
         public Settings() {
             if ((this.AllowsTransparency == false)) {
-                this.Background = ((System.Windows.Media.Brush)(System.Windows.Media.Brushes.Black));
+                this.Background = System.Windows.Media.Brushes.Black;
             }
             this.InitializeComponent();
             this.FolderPathBox.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.DragWindow_MouseDown);
@@ -68,13 +68,13 @@ namespace Roboreader {
 
         private string ComputeMd5Hex(string text) {
             System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            byte[] str = System.Text.Encoding.ASCII.GetBytes(text);
-            str = md5.ComputeHash(str);
+            byte[] bytes = System.Text.Encoding.ASCII.GetBytes(text);
+            bytes = md5.ComputeHash(bytes);
             md5.Dispose();
             string hex = string.Empty;
             int j = 0;
-            for (; (j < str.Length); j = (j + 1)) {
-                hex = (hex + str[j].ToString(ResourceStrings.ap(1216878385)).ToLower());
+            for (; (j < bytes.Length); j = (j + 1)) {
+                hex = (hex + bytes[j].ToString(ResourceStrings.ap(1216878385)).ToLower());
             }
             return hex;
         }
@@ -223,7 +223,7 @@ namespace Roboreader {
                             && global::Roboreader.Properties.Settings.Default.bZoomSet));
                 this.PopulateColors();
             }
-            catch (System.Exception a) {
+            catch (System.Exception) {
                 
             }
         }
@@ -239,13 +239,11 @@ namespace Roboreader {
         }
 
         private void TabItem_Highlight(object sender, System.Windows.RoutedEventArgs args) {
-            object sen = sender;
-            ((System.Windows.Controls.TabItem)(sen)).Foreground = ((System.Windows.Media.Brush)(System.Windows.Media.Brushes.White));
+            ((System.Windows.Controls.TabItem)(sender)).Foreground = System.Windows.Media.Brushes.White;
         }
 
         private void TabItem_Unhighlight(object sender, System.Windows.RoutedEventArgs args) {
-            object sen = sender;
-            ((System.Windows.Controls.TabItem)(sen)).Foreground = ((System.Windows.Media.Brush)(System.Windows.Media.Brushes.Gray));
+            ((System.Windows.Controls.TabItem)(sender)).Foreground = System.Windows.Media.Brushes.Gray;
         }
 
         private void Window_KeyDown(object sender, System.Windows.Input.KeyEventArgs args) {
@@ -258,9 +256,8 @@ namespace Roboreader {
         private void Option_MouseEnter(object sender, System.Windows.Input.MouseEventArgs args) {
             if (((sender is System.Windows.Controls.Control) 
                         && ((sender as System.Windows.Controls.Control).Name != null))) {
-                string sen = System.Convert.ToString((sender as System.Windows.Controls.Control).Name);
-                string ticle = sen;
-                if ((ticle != null)) {
+                string name = (sender as System.Windows.Controls.Control).Name;
+                if ((name != null)) {
                     if ((optionIndexes == null)) {
                         System.Collections.Generic.Dictionary<string, int> indexes = new System.Collections.Generic.Dictionary<string, int>(21);
                         indexes.Add(ResourceStrings.ap(1216878301), 0);
@@ -287,8 +284,8 @@ namespace Roboreader {
                         optionIndexes = indexes;
                     }
                     int selected;
-                    if ((optionIndexes.ContainsKey(ticle) == true)) {
-                        selected = optionIndexes[ticle];
+                    if ((optionIndexes.ContainsKey(name) == true)) {
+                        selected = optionIndexes[name];
                     }
                     else {
                         selected = -1;
@@ -515,40 +512,38 @@ namespace Roboreader {
 
         private void PopulateColors() {
             try {
-                System.Type tru = typeof(System.Windows.Media.Colors);
-                System.Reflection.PropertyInfo[] su = tru.GetProperties((System.Reflection.BindingFlags.Static 
+                System.Reflection.PropertyInfo[] colors = typeof(System.Windows.Media.Colors).GetProperties((System.Reflection.BindingFlags.Static 
                                 | System.Reflection.BindingFlags.Public));
-                System.Reflection.PropertyInfo[] sayto = su;
                 int i = 0;
-                for (; (i < sayto.Length); i = (i + 1)) {
-                    System.Reflection.PropertyInfo t = sayto[i];
-                    System.Windows.Controls.ComboBoxItem pot = new System.Windows.Controls.ComboBoxItem();
-                    System.Windows.Controls.StackPanel tot = new System.Windows.Controls.StackPanel();
-                    tot.Orientation = System.Windows.Controls.Orientation.Horizontal;
-                    System.Windows.Shapes.Rectangle sun = new System.Windows.Shapes.Rectangle();
-                    System.Windows.Controls.TextBlock sam = new System.Windows.Controls.TextBlock();
-                    sam.Text = t.Name;
-                    sun.Width = 12D;
-                    sun.Height = 12D;
-                    tot.Children.Add(sun);
-                    tot.Children.Add(sam);
-                    pot.Content = tot;
-                    pot.Name = t.Name;
-                    object co = System.Windows.Media.ColorConverter.ConvertFromString(t.Name);
-                    if ((co != null)) {
-                        System.Windows.Media.SolidColorBrush brush = new System.Windows.Media.SolidColorBrush(((System.Windows.Media.Color)(co)));
-                        sun.Fill = brush;
-                        this.BackgroundColorBox.Items.Add(pot);
-                        if ((t.Name == global::Roboreader.Properties.Settings.Default.strBGColor)) {
+                for (; (i < colors.Length); i = (i + 1)) {
+                    System.Reflection.PropertyInfo color = colors[i];
+                    System.Windows.Controls.ComboBoxItem item = new System.Windows.Controls.ComboBoxItem();
+                    System.Windows.Controls.StackPanel panel = new System.Windows.Controls.StackPanel();
+                    panel.Orientation = System.Windows.Controls.Orientation.Horizontal;
+                    System.Windows.Shapes.Rectangle swatch = new System.Windows.Shapes.Rectangle();
+                    System.Windows.Controls.TextBlock label = new System.Windows.Controls.TextBlock();
+                    label.Text = color.Name;
+                    swatch.Width = 12D;
+                    swatch.Height = 12D;
+                    panel.Children.Add(swatch);
+                    panel.Children.Add(label);
+                    item.Content = panel;
+                    item.Name = color.Name;
+                    object value = System.Windows.Media.ColorConverter.ConvertFromString(color.Name);
+                    if ((value != null)) {
+                        System.Windows.Media.SolidColorBrush brush = new System.Windows.Media.SolidColorBrush(((System.Windows.Media.Color)(value)));
+                        swatch.Fill = brush;
+                        this.BackgroundColorBox.Items.Add(item);
+                        if ((color.Name == global::Roboreader.Properties.Settings.Default.strBGColor)) {
                             if ((global::Roboreader.Properties.Settings.Default.bSystemChrome == true)) {
-                                this.Background = ((System.Windows.Media.Brush)(brush));
+                                this.Background = brush;
                             }
-                            this.BackgroundColorBox.SelectedItem = pot;
+                            this.BackgroundColorBox.SelectedItem = item;
                         }
                     }
                 }
             }
-            catch (System.Exception a) {
+            catch (System.Exception) {
                 
             }
         }
@@ -558,16 +553,15 @@ namespace Roboreader {
                 args.Handled = true;
                 return;
             }
-            System.Windows.Controls.ComboBox com = (sender as System.Windows.Controls.ComboBox);
-            this.SettingChanged((com.SelectedItem as System.Windows.Controls.ComboBoxItem), null);
+            this.SettingChanged(((sender as System.Windows.Controls.ComboBox).SelectedItem as System.Windows.Controls.ComboBoxItem), null);
         }
 
         private string DigitsOnly(string text) {
             string digits = string.Empty;
-            for (int nu = text.Length, i = 0; (i < nu); i = (i + 1)) {
-                char k = text[i];
-                if (char.IsDigit(k)) {
-                    digits = (digits + k);
+            for (int i = 0; (i < text.Length); i = (i + 1)) {
+                char character = text[i];
+                if (char.IsDigit(character)) {
+                    digits = (digits + character);
                 }
             }
             return digits;
@@ -583,27 +577,26 @@ namespace Roboreader {
         }
 
         private void AboutTab_RequestBringIntoView(object sender, System.Windows.RequestBringIntoViewEventArgs args) {
-            bool dia = false;
-            foreach (object i in this.MainGrid.Children) {
-                if ((i is System.Windows.Controls.StackPanel)) {
-                    foreach (object idx in (i as System.Windows.Controls.StackPanel).Children) {
-                        if ((idx is System.Windows.Controls.TextBlock)) {
-                            System.Windows.Controls.TextBlock tb;
-                            tb = (idx as System.Windows.Controls.TextBlock);
+            bool found = false;
+            foreach (object child in this.MainGrid.Children) {
+                if ((child is System.Windows.Controls.StackPanel)) {
+                    foreach (object element in (child as System.Windows.Controls.StackPanel).Children) {
+                        if ((element is System.Windows.Controls.TextBlock)) {
+                            System.Windows.Controls.TextBlock tb = (element as System.Windows.Controls.TextBlock);
                             try {
                                 if ((this.ComputeMd5Hex(System.Convert.ToString(tb.Text)) == this.aboutHash)) {
-                                    dia = true;
+                                    found = true;
                                     break;
                                 }
                             }
-                            catch (System.Exception a) {
+                            catch (System.Exception) {
                                 break;
                             }
                         }
                     }
                 }
             }
-            if ((dia == false)) {
+            if ((found == false)) {
                 System.Windows.Controls.TextBlock tb = new System.Windows.Controls.TextBlock();
                 tb.FontWeight = System.Windows.FontWeights.Bold;
                 tb.FontSize = 12D;
@@ -621,7 +614,7 @@ namespace Roboreader {
             try {
                 System.Diagnostics.Process.Start(ResourceStrings.ap(1216874045));
             }
-            catch (System.Exception a) {
+            catch (System.Exception) {
                 
             }
         }
