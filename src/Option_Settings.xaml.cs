@@ -178,7 +178,7 @@ namespace Roboreader {
                 this.CustomChromeCheck.IsChecked = new System.Nullable<bool>((global::Roboreader.Properties.Settings.Default.bSystemChrome == false));
                 this.DualPageRadio.IsChecked = new System.Nullable<bool>(global::Roboreader.Properties.Settings.Default.bDPVLR);
                 this.SinglePageRadio.IsChecked = new System.Nullable<bool>((global::Roboreader.Properties.Settings.Default.bDPVLR == false));
-                this.ShowPreviewCheck.IsChecked = new System.Nullable<bool>(((Window1)(this.Owner)).pw());
+                this.ShowPreviewCheck.IsChecked = new System.Nullable<bool>(((Window1)(this.Owner)).IsPreviewShown());
                 this.previewChecked = this.ShowPreviewCheck.IsChecked.Value;
                 this.AutoCenterCheck.IsChecked = new System.Nullable<bool>(global::Roboreader.Properties.Settings.Default.bAutoCenter);
                 this.TopCenterCheck.IsChecked = new System.Nullable<bool>(global::Roboreader.Properties.Settings.Default.bTopCenter);
@@ -504,7 +504,7 @@ namespace Roboreader {
         private void Option_Click(object sender, System.Windows.RoutedEventArgs args) {
             if (((sender != null) 
                         && (sender == this.ShowPreviewCheck))) {
-                ((Window1)(this.Owner)).mb(((bool)(sender as System.Windows.Controls.CheckBox).IsChecked));
+                ((Window1)(this.Owner)).SetPreviewShown(((bool)(sender as System.Windows.Controls.CheckBox).IsChecked));
                 this.previewChecked = ((bool)(sender as System.Windows.Controls.CheckBox).IsChecked);
             }
             this.RaiseSettingChanged(sender, args);
@@ -620,7 +620,7 @@ namespace Roboreader {
         }
 
         private void DisplayTab_RequestBringIntoView(object sender, System.Windows.RequestBringIntoViewEventArgs args) {
-            this.ShowPreviewCheck.IsChecked = new System.Nullable<bool>(((Window1)(this.Owner)).pw());
+            this.ShowPreviewCheck.IsChecked = new System.Nullable<bool>(((Window1)(this.Owner)).IsPreviewShown());
         }
 
         /// <summary>

@@ -19,12 +19,12 @@ namespace Roboreader
         private bool popupMoved;
 
         /// <summary>Whether loading a picture shows its small preview first.</summary>
-        public bool pw()
+        public bool IsPreviewShown()
         {
             return showPreview;
         }
 
-        public void mb(bool bShow)
+        public void SetPreviewShown(bool bShow)
         {
             showPreview = bShow;
         }
@@ -83,7 +83,7 @@ namespace Roboreader
                 settings.bFantSet = fantMenuItem.IsChecked;
                 settings.bNearestNeighborSet = nearestNeighborMenuItem.IsChecked;
                 isBicubic = settings.bBicubicSet | settings.bBicubicHybSet;
-                miBicubic_Checked(item, null);
+                ApplyScalingMode(item, null);
             }
             else if (views.Contains(item))
             {

@@ -66,7 +66,7 @@ namespace Roboreader
             entriesRevision++;
         }
 
-        private sealed class MenuBuildContext
+        private sealed class OpenEntryContext
         {
             public Book book;
             public Book nextBook;
@@ -75,9 +75,9 @@ namespace Roboreader
             public Window1 window;
         }
 
-        private sealed class MenuCallbackState
+        private sealed class OpenEntryState
         {
-            public MenuBuildContext context;
+            public OpenEntryContext context;
             public int result;
 
             /// <summary>
@@ -312,7 +312,7 @@ namespace Roboreader
         {
             displayImage.Width = imageWidth * displayScale;
             displayImage.Height = imageHeight * displayScale;
-            miBicubic_Checked(null, null);
+            ApplyScalingMode(null, null);
         }
 
         private void UpdateNavigation()
@@ -349,7 +349,7 @@ namespace Roboreader
             contextMenuTitle.Text = title;
         }
 
-        private void miBicubic_Checked(object sender, RoutedEventArgs e)
+        private void ApplyScalingMode(object sender, RoutedEventArgs e)
         {
             // WPF has no bicubic mode: both bicubic items take its highest quality, and the hybrid
             // one the linear mode when it enlarges.

@@ -140,7 +140,7 @@ namespace Roboreader
             SaveLibrary();
             // Only a run with no exception rebuilds the bookmark menus; both failure paths
             // collapse the status panel instead.
-            this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(RebuildBookmarkMenus));
+            this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new System.Action(RebuildKeywordMenus));
         }
 
         private void ShowWelcome()
@@ -267,17 +267,17 @@ namespace Roboreader
                     // All three non-bicubic scaling choices pass the same name "miFantSet" to the
                     // handler.
                     scalingItem.Name = "miFantSet";
-                    miBicubic_Checked(scalingItem, null);
+                    ApplyScalingMode(scalingItem, null);
                 }
                 else if (bilinearMenuItem.IsChecked)
                 {
                     scalingItem.Name = "miFantSet";
-                    miBicubic_Checked(scalingItem, null);
+                    ApplyScalingMode(scalingItem, null);
                 }
                 else if (nearestNeighborMenuItem.IsChecked)
                 {
                     scalingItem.Name = "miFantSet";
-                    miBicubic_Checked(scalingItem, null);
+                    ApplyScalingMode(scalingItem, null);
                 }
 
                 // Bookmark List Setting Menu
@@ -648,7 +648,7 @@ namespace Roboreader
 
         private int OpenEntry(Book book, Book nextBook, int iStep, int iOffset, bool bDetailsOnly)
         {
-            MenuBuildContext context = new MenuBuildContext();
+            OpenEntryContext context = new OpenEntryContext();
             context.book = book;
             context.nextBook = nextBook;
             context.step = iStep;
@@ -669,7 +669,7 @@ namespace Roboreader
                 }
                 return 0;
             }
-            MenuCallbackState state = new MenuCallbackState();
+            OpenEntryState state = new OpenEntryState();
             state.context = context;
             fileDetailsMenuItem.Items.Clear();
 

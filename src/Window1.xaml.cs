@@ -720,7 +720,7 @@ namespace Roboreader
             // therefore not depend on either.
             this.OnFilterCommand1Click((object)null, (System.Windows.RoutedEventArgs)null);
             this.statusMenuItem.Visibility = System.Windows.Visibility.Visible;
-            // File details stay disabled while the status panel shows. RebuildBookmarkMenus
+            // File details stay disabled while the status panel shows. RebuildKeywordMenus
             // enables them again when it finishes.
             this.fileDetailsMenuItem.IsEnabled = false;
         }
@@ -742,7 +742,7 @@ namespace Roboreader
             this.statusMenuItem.Visibility = System.Windows.Visibility.Collapsed;
         }
 
-        private void RebuildBookmarkMenus()
+        private void RebuildKeywordMenus()
         {
             // All three keyword menus are emptied before being refilled, so items from an earlier
             // build are never kept alongside new ones.
