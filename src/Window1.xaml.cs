@@ -14,13 +14,13 @@ namespace Roboreader
                 // F, entry index 3 and page 12, the stored text is F, then the separator, 3, the
                 // separator, 12. Whatever reads this back must split on that same separator and
                 // expect exactly three fields.
-                stringCollection.Add(bookmark.GetFileName() + ResourceStrings.Get(1216874904) + (object)bookmark.GetEntryIndex() + ResourceStrings.Get(1216874904) + (object)bookmark.GetPage());
+                stringCollection.Add(bookmark.GetFileName() + ResourceStrings.Get(1216874904) + bookmark.GetEntryIndex() + ResourceStrings.Get(1216874904) + bookmark.GetPage());
             }
             // A failed save returns false. The in-memory list and menu have already been changed
             // by the caller, so they can differ from what is stored until a later save succeeds.
             try
             {
-                Roboreader.Properties.Settings.Default["scolBookmarks"] = (object)stringCollection;
+                Roboreader.Properties.Settings.Default["scolBookmarks"] = stringCollection;
                 Roboreader.Properties.Settings.Default.Save();
             }
             catch (System.Exception)
@@ -35,13 +35,12 @@ namespace Roboreader
             // Only menu items whose Tag holds a Bookmark are handled. Any other sender is ignored.
             if (!(sender is System.Windows.Controls.MenuItem) || (sender as System.Windows.Controls.MenuItem).Tag == null || !((sender as System.Windows.Controls.MenuItem).Tag is Bookmark))
                 return;
-            Bookmark tag1 = (sender as System.Windows.Controls.MenuItem).Tag as Bookmark;
-            Bookmark bookmark2 = tag1;
+            Bookmark bookmark = (sender as System.Windows.Controls.MenuItem).Tag as Bookmark;
             // The page is moved first, and only when it differs from the current one. The entry is
             // then opened, so the view ends on the bookmarked file and entry.
-            if (this.GetCurrentPage() != bookmark2.GetPage())
-                this.GoToPage(bookmark2.GetPage());
-            this.OpenFileAtEntry(bookmark2.GetFileName(), bookmark2.GetEntryIndex());
+            if (this.GetCurrentPage() != bookmark.GetPage())
+                this.GoToPage(bookmark.GetPage());
+            this.OpenFileAtEntry(bookmark.GetFileName(), bookmark.GetEntryIndex());
         }
         
         private void OnRemoveBookmarkClick(object sender, System.Windows.RoutedEventArgs args) {
@@ -49,12 +48,11 @@ namespace Roboreader
             // changes.
             if (!(sender is System.Windows.Controls.Button) || (sender as System.Windows.Controls.Button).Tag == null || !((sender as System.Windows.Controls.Button).Tag is Bookmark))
                 return;
-            Bookmark tag1 = (sender as System.Windows.Controls.Button).Tag as Bookmark;
-            Bookmark bookmark2 = tag1;
+            Bookmark bookmark = (sender as System.Windows.Controls.Button).Tag as Bookmark;
             // The menu item is removed as well as the list entry, so the menu and the list stay in
             // step before saving.
-            this.bookmarksMenu.Items.Remove((object)bookmark2.MenuItem);
-            this.bookmarks.Remove(bookmark2);
+            this.bookmarksMenu.Items.Remove(bookmark.MenuItem);
+            this.bookmarks.Remove(bookmark);
             if (this.SaveBookmarks())
             {
                 // The text is cleared first so that the assignment below is a real change, even
@@ -77,7 +75,7 @@ namespace Roboreader
             Bookmark bookmark = new Bookmark(this.Entries[this.currentEntryIndex].GetFileName(), !this.Entries[this.currentEntryIndex].IsArchive() ? 0 : this.Entries[this.currentEntryIndex].EntryIndex, this.GetCurrentPage());
             // The menu item is added before the list entry and before saving. If the save fails,
             // the bookmark still shows and stays usable for this session.
-            this.bookmarksMenu.Items.Add((object)this.CreateBookmarkMenuItem(bookmark));
+            this.bookmarksMenu.Items.Add(this.CreateBookmarkMenuItem(bookmark));
             this.bookmarks.Add(bookmark);
             if (this.SaveBookmarks())
             {
@@ -92,7 +90,7 @@ namespace Roboreader
 
         private void OnBookRevisionChanged(object sender, System.Windows.RoutedEventArgs args)
         {
-            System.Collections.Generic.List<Book> list = (System.Collections.Generic.List<Book>)null;
+            System.Collections.Generic.List<Book> list = null;
             // The rebuild runs only when the entries revision has moved past the revision the
             // keyword menus were built from. Opening the filter menu again without a change does
             // nothing.
@@ -122,23 +120,23 @@ namespace Roboreader
                         list = entries;
                         // Entering the monitor with the lockTaken flag means the finally block
                         // releases it only if it was really acquired.
-                        System.Threading.Monitor.Enter((object)entries, ref lockTaken);
+                        System.Threading.Monitor.Enter(entries, ref lockTaken);
                         this.Entries = this.LoadEntries();
                     }
                     finally
                     {
                         if (lockTaken)
-                            System.Threading.Monitor.Exit((object)list);
+                            System.Threading.Monitor.Exit(list);
                     }
                     // Workers are told to stop before the joins, so they can leave their loops on
                     // their own within the wait.
                     this.stopWorkers = true;
-                    bool flag = true;
+                    bool scanStopped = true;
                     // Each thread gets up to 3000 ms to finish. Abort is used only when that wait
                     // times out. A null thread counts as already stopped.
                     if (this.scanThread != null)
-                        flag = this.scanThread.Join(3000);
-                    if (!flag)
+                        scanStopped = this.scanThread.Join(3000);
+                    if (!scanStopped)
                         this.scanThread.Abort();
                     bool workerStopped = true;
                     if (this.workerThread != null)
@@ -176,7 +174,7 @@ namespace Roboreader
                 return;
             this._contentLoaded = true;
             System.Uri resourceLocator = new System.Uri(ResourceStrings.Get(1216874568), System.UriKind.Relative);
-            System.Windows.Application.LoadComponent((object)this, resourceLocator);
+            System.Windows.Application.LoadComponent(this, resourceLocator);
         }
 
         [System.Diagnostics.DebuggerNonUserCode]
@@ -671,13 +669,13 @@ namespace Roboreader
             // happened.
             try
             {
-                using (System.IO.FileStream fileStream1 = new System.IO.FileStream(tempPath, System.IO.FileMode.Create))
+                using (System.IO.FileStream tempStream = new System.IO.FileStream(tempPath, System.IO.FileMode.Create))
                 {
-                    using (System.IO.FileStream fileStream2 = new System.IO.FileStream(dataPath, System.IO.FileMode.Open))
+                    using (System.IO.FileStream dataStream = new System.IO.FileStream(dataPath, System.IO.FileMode.Open))
                     {
-                        using (System.IO.BinaryWriter binaryWriter = new System.IO.BinaryWriter((System.IO.Stream)fileStream1, System.Text.Encoding.UTF8))
+                        using (System.IO.BinaryWriter binaryWriter = new System.IO.BinaryWriter(tempStream, System.Text.Encoding.UTF8))
                         {
-                            using (System.IO.BinaryReader binaryReader = new System.IO.BinaryReader((System.IO.Stream)fileStream2, System.Text.Encoding.UTF8))
+                            using (System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(dataStream, System.Text.Encoding.UTF8))
                             {
                                 // Passing true restarts the key sequence. Every run then XORs from
                                 // the first key byte, so running the method twice on the same file
@@ -718,7 +716,7 @@ namespace Roboreader
         {
             // The handler is called with a null sender and null args. OnFilterCommand1Click must
             // therefore not depend on either.
-            this.OnFilterCommand1Click((object)null, (System.Windows.RoutedEventArgs)null);
+            this.OnFilterCommand1Click(null, null);
             this.statusMenuItem.Visibility = System.Windows.Visibility.Visible;
             // File details stay disabled while the status panel shows. RebuildKeywordMenus
             // enables them again when it finishes.
@@ -789,7 +787,7 @@ namespace Roboreader
             }
             // All three menus get the same order because they are filled from this one sorted
             // list.
-            stringList.Sort((System.Collections.Generic.IComparer<string>)new TitleComparer());
+            stringList.Sort(new TitleComparer());
             foreach (string str in stringList)
             {
                 // Each keyword gets three separate MenuItem objects, one per menu, because a WPF
@@ -797,9 +795,9 @@ namespace Roboreader
                 System.Windows.Controls.MenuItem menuItem1 = new System.Windows.Controls.MenuItem();
                 System.Windows.Controls.MenuItem menuItem2 = new System.Windows.Controls.MenuItem();
                 System.Windows.Controls.MenuItem menuItem3 = new System.Windows.Controls.MenuItem();
-                menuItem1.Header = (object)str;
-                menuItem2.Header = (object)str;
-                menuItem3.Header = (object)str;
+                menuItem1.Header = str;
+                menuItem2.Header = str;
+                menuItem3.Header = str;
                 menuItem1.IsCheckable = true;
                 menuItem2.IsCheckable = true;
                 menuItem3.IsCheckable = true;
@@ -813,14 +811,14 @@ namespace Roboreader
                 menuItem1.Click += new System.Windows.RoutedEventHandler(this.OnKeywordMenu2Click);
                 menuItem2.Click += new System.Windows.RoutedEventHandler(this.OnKeywordMenuClick);
                 menuItem3.Click += new System.Windows.RoutedEventHandler(this.OnKeywordMenu3Click);
-                this.keywordMenu2.Items.Add((object)menuItem1);
-                this.keywordMenu.Items.Add((object)menuItem2);
-                this.keywordMenu3.Items.Add((object)menuItem3);
+                this.keywordMenu2.Items.Add(menuItem1);
+                this.keywordMenu.Items.Add(menuItem2);
+                this.keywordMenu3.Items.Add(menuItem3);
             }
             // The current entry is reopened so the new keyword state applies to the page on
             // screen. This needs currentEntryIndex to be valid for Entries.
             if (this.Entries != null && this.Entries.Count > 0)
-                this.OpenEntry(this.Entries[this.currentEntryIndex], (Book)null, 0, 0, true);
+                this.OpenEntry(this.Entries[this.currentEntryIndex], null, 0, 0, true);
             // This re-enables the file details item that ShowStatusPanel disabled, and it
             // collapses the status item.
             this.fileDetailsMenuItem.IsEnabled = true;
