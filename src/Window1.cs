@@ -60,23 +60,23 @@ namespace Roboreader
                                         // Only the first frame's metadata is read, and a stream
                                         // that is not an image makes Create throw, which ends the
                                         // whole run through the catch below.
-                                        BitmapDecoder BTM = BitmapDecoder.Create(stream, BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.IgnoreColorProfile, BitmapCacheOption.None);
-                                        if (BTM.Frames[0] != null && BTM.Frames[0].Metadata != null)
+                                        BitmapDecoder decoder = BitmapDecoder.Create(stream, BitmapCreateOptions.PreservePixelFormat | BitmapCreateOptions.IgnoreColorProfile, BitmapCacheOption.None);
+                                        if (decoder.Frames[0] != null && decoder.Frames[0].Metadata != null)
                                         {
                                             if (Entries[i].alKeywords == null) Entries[i].alKeywords = new List<int>();
-                                            BitmapMetadata bmd = BTM.Frames[0].Metadata as BitmapMetadata;
-                                            if (bmd != null && bmd.Keywords != null)
-                                                foreach (string s in bmd.Keywords)
-                                                    if (s != null && s.Length > 0)
+                                            BitmapMetadata metadata = decoder.Frames[0].Metadata as BitmapMetadata;
+                                            if (metadata != null && metadata.Keywords != null)
+                                                foreach (string keyword in metadata.Keywords)
+                                                    if (keyword != null && keyword.Length > 0)
                                                     {
                                                         // Keywords are title-cased in the current culture
                                                         // before lookup, so "comic" and "COMIC" fold into
                                                         // one index entry; their indexes in keywords become
                                                         // the ints stored in each book's alKeywords.
-                                                        if (!keywords.Contains(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s)))
+                                                        if (!keywords.Contains(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(keyword)))
                                                         {
-                                                            keywords.Add(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s));
-                                                            logWriter.WriteLine(ResourceStrings.Get(1216876124) + CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s));
+                                                            keywords.Add(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(keyword));
+                                                            logWriter.WriteLine(ResourceStrings.Get(1216876124) + CultureInfo.CurrentCulture.TextInfo.ToTitleCase(keyword));
                                                         }
                                                         // keywords.Contains is always true here, because the
                                                         // block above adds any missing title-cased keyword;
@@ -84,8 +84,8 @@ namespace Roboreader
                                                         // of alKeywords, and the Contains check on
                                                         // alKeywords stops one tag being listed twice for a
                                                         // book.
-                                                        if (keywords.Contains(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s)) && !Entries[i].alKeywords.Contains(keywords.IndexOf(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s))) && (keywords.IndexOf(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s)) >= 0))
-                                                            Entries[i].alKeywords.Add(keywords.IndexOf(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s)));
+                                                        if (keywords.Contains(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(keyword)) && !Entries[i].alKeywords.Contains(keywords.IndexOf(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(keyword))) && (keywords.IndexOf(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(keyword)) >= 0))
+                                                            Entries[i].alKeywords.Add(keywords.IndexOf(CultureInfo.CurrentCulture.TextInfo.ToTitleCase(keyword)));
                                                     }
                                             if (Entries[i].alKeywords.Count == 0)
                                             {
@@ -96,7 +96,7 @@ namespace Roboreader
                                     finally
                                     {
                                         if (stream != null)
-                                            ((IDisposable)stream).Dispose();
+                                            stream.Dispose();
                                     }
                                 }
                             }
@@ -108,17 +108,17 @@ namespace Roboreader
                                 return;
                             }
                         }
-                        string dupes = string.Empty;
+                        string tags = string.Empty;
 
                         if (Entries[i].alKeywords != null && Entries[i].alKeywords.Count > 0)
                         {
                             foreach (int tag in Entries[i].alKeywords)
                             {
                                 if (!distinctKeywordIndexes.Contains(tag)) distinctKeywordIndexes.Add(tag);
-                                dupes += Convert.ToString(tag) + (char)1;
+                                tags += Convert.ToString(tag) + (char)1;
                             }
                             if (Entries[i].alKeywords.Count > 0)
-                                logWriter.WriteLine(Entries[i].sPath + Convert.ToString(Entries[i].iStamp) + (char)1 + dupes);
+                                logWriter.WriteLine(Entries[i].sPath + Convert.ToString(Entries[i].iStamp) + (char)1 + tags);
                         }
                     }
                 }
@@ -198,8 +198,8 @@ namespace Roboreader
                         // isReady must be set before OpenEntry, which returns at once while it is
                         // false.
                         isReady = true;
-                        Book bm = new Book(System.IO.Path.GetFileName(cmdLine[0]), false, cmdLine[0]);
-                        OpenEntry(bm, null, 0, 1, false);
+                        Book book = new Book(System.IO.Path.GetFileName(cmdLine[0]), false, cmdLine[0]);
+                        OpenEntry(book, null, 0, 1, false);
                         UpdateImageLayout();
                         UpdateNavigation();
                         UpdateTitle();
@@ -281,23 +281,23 @@ namespace Roboreader
                 }
 
                 // Bookmark List Setting Menu
-                StringCollection scolist = Roboreader.Properties.Settings.Default.scolBookmarks;
-                if (scolist != null)
-                    foreach (string line in scolist)
+                StringCollection savedBookmarks = Roboreader.Properties.Settings.Default.scolBookmarks;
+                if (savedBookmarks != null)
+                    foreach (string line in savedBookmarks)
                     {
                         if (line != null)
                         {
                             // A saved bookmark is three fields split by the separator that
                             // SaveBookmarks writes: file name, entry index and page. A line that
                             // fails to parse is skipped, and the other bookmarks still load.
-                            string[] sTemp = line.Split(new string[] { ResourceStrings.Get(1216874904) }, StringSplitOptions.None).ToArray();
+                            string[] fields = line.Split(new string[] { ResourceStrings.Get(1216874904) }, StringSplitOptions.None).ToArray();
                             try
                             {
-                                Bookmark bm = new Bookmark(sTemp[0],
-                                              Convert.ToInt32(sTemp[1]),
-                                              Convert.ToInt32(sTemp[2]));
-                                bookmarksMenu.Items.Add(CreateBookmarkMenuItem(bm));
-                                bookmarks.Add(bm);
+                                Bookmark bookmark = new Bookmark(fields[0],
+                                              Convert.ToInt32(fields[1]),
+                                              Convert.ToInt32(fields[2]));
+                                bookmarksMenu.Items.Add(CreateBookmarkMenuItem(bookmark));
+                                bookmarks.Add(bookmark);
                             }
                             catch (Exception)
                             {
