@@ -86,39 +86,39 @@ namespace Roboreader
             /// </summary>
             public void Run()
             {
-                Window1 w = context.window;
+                Window1 window = context.window;
                 Book book = context.book;
-                w.SetCurrentBook(book);
+                window.SetCurrentBook(book);
                 if (context.step == 0 && context.offset > 0) book.iPage = context.offset;
-                bool bPage = w.ShowEntry(book, context.step, ref w.currentStream, false, true);
-                if (bPage && book.bArchive && w.dualPageMenuItem.IsChecked && book.iPage < book.iPageCount)
+                bool bPage = window.ShowEntry(book, context.step, ref window.currentStream, false, true);
+                if (bPage && book.bArchive && window.dualPageMenuItem.IsChecked && book.iPage < book.iPageCount)
                 {
                     Stream second = new MemoryStream();
-                    if (w.ShowEntry(book, 1, ref second, true, false))
+                    if (window.ShowEntry(book, 1, ref second, true, false))
                     {
-                        System.Drawing.Size first = MeasureStream(w.currentStream);
+                        System.Drawing.Size first = MeasureStream(window.currentStream);
                         System.Drawing.Size next = MeasureStream(second);
-                        w.CombineSpreads(ref w.currentStream, first.Width, first.Height, ref second, next.Width, next.Height, true);
+                        window.CombineSpreads(ref window.currentStream, first.Width, first.Height, ref second, next.Width, next.Height, true);
                     }
                     // The spread is named by its first page, so turns go on from there.
                     book.iPage--;
                     second.Dispose();
                 }
-                bool bShown = w.DisplayStream(false, false, ref w.currentStream);
+                bool bShown = window.DisplayStream(false, false, ref window.currentStream);
                 if (!bShown)
                 {
-                    w.statusText.Text = ResourceStrings.Get(1216872527);
+                    window.statusText.Text = ResourceStrings.Get(1216872527);
                 }
                 else if (bPage)
                 {
-                    w.statusText.Visibility = Visibility.Hidden;
+                    window.statusText.Visibility = Visibility.Hidden;
                 }
-                w.isLoading = false;
-                w.overlayRectangle.Visibility = Visibility.Collapsed;
-                w.UpdateImageLayout();
-                w.UpdateNavigation();
-                w.UpdateTitle();
-                w.UpdateStatus(null);
+                window.isLoading = false;
+                window.overlayRectangle.Visibility = Visibility.Collapsed;
+                window.UpdateImageLayout();
+                window.UpdateNavigation();
+                window.UpdateTitle();
+                window.UpdateStatus(null);
                 result = bShown ? 1 : 0;
             }
 
