@@ -57,6 +57,10 @@ namespace Roboreader {
             }
             this.InitializeComponent();
             this.FolderPathBox.MouseDown += new System.Windows.Input.MouseButtonEventHandler(this.DragWindow_MouseDown);
+            foreach (System.Windows.Controls.TabItem tab in this.SettingsTabs.Items) {
+                tab.AddHandler(System.Windows.Controls.Primitives.Selector.SelectedEvent, new System.Windows.RoutedEventHandler(this.TabItem_Highlight));
+                tab.AddHandler(System.Windows.Controls.Primitives.Selector.UnselectedEvent, new System.Windows.RoutedEventHandler(this.TabItem_Unhighlight));
+            }
         }
 
         private void RaiseSettingChanged(object sender, System.Windows.RoutedEventArgs args) {
